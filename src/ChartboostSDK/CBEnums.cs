@@ -1,0 +1,29 @@
+namespace ChartboostSDK
+{
+	public enum CBClickError
+	{
+		UriInvalid,
+		UriUnrecognized,
+		AgeGateFailure,
+		Internal
+	}
+
+	public enum CBLevelType
+	{
+		/// <summary>
+		/// Values start at 1, so none of them equals the enum default of 0.
+		/// </summary>
+		HIGHEST_LEVEL_REACHED = 1,
+		CURRENT_AREA = 2,
+		CHARACTER_LEVEL = 3,
+		OTHER_SEQUENTIAL = 4,
+		OTHER_NONSEQUENTIAL = 5
+	}
+
+	public enum CBStatusBarBehavior
+	{
+		Ignore,
+		RespectButtons,
+		Respect
+	}
+}
