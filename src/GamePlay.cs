@@ -24,7 +24,7 @@ public class GamePlay : MonoBehaviour {
 		get { return gameStates; }
 		set { 
 			gameStates = value;
-			if(gameStates == GameState.Starting)
+			if(gameStates == GameState.Start)
 			{
 				StartCoroutine(StartingState());
 			}
