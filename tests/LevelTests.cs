@@ -35,7 +35,9 @@ public class LevelTests : Play
         Text time = Find("TimeText").GetComponent<Text>();
         Assert.Equal("0:05", time.text);
         Assert.False(clock.enabled);
-        Run("wait 3.1");
+        Run("wait 2.4");
+        Assert.False(clock.enabled);
+        Run("wait 0.7");
         Assert.True(clock.enabled);
         Assert.Equal(GameState.Playing, GamePlay.instance.GameStates);
         Run("wait 2.1");
@@ -48,18 +50,25 @@ public class LevelTests : Play
     [Fact]
     public void J12_AGuestWalksInGetsATokenForTheFlashingLocationAndIsSeated()
     {
-        Arrival(1, 1, 60);
-        Run("click StartButton", "wait 0.5");
-        Assert.True(SoundManager.instance.loopSource.isPlaying);
-        Run("wait 4");
-        Assert.False(SoundManager.instance.loopSource.isPlaying);
-        Image flashing = Scenes.Locations.Select(l => Find(l).GetComponent<Image>()).Single(i => i.color != Color.white);
-        foreach (string location in Scenes.Locations) Run("click " + location);
-        Assert.Equal(Color.white, flashing.color);
-        Run("wait 1.2", "drag 1.8 -0.9 -0.48 0.22", "wait 7");
-        Assert.Equal(new Vector3(4, -1.2f, 0), Clone("Seated").transform.position);
-        Assert.Equal("1 / 1", Text("CustomerCounterText"));
-        Assert.Equal(new[] { Scenes.Locations.ToList().IndexOf(flashing.name) }, ArrivalScene.arrayOfCharacterLocationUsed);
+        Arrival(2, 1, 60);
+        Run("click StartButton");
+        var flashed = new List<int>();
+        for (int guest = 0; guest < 2; guest++)
+        {
+            Run("wait 0.5");
+            Assert.True(SoundManager.instance.loopSource.isPlaying);
+            Run("wait " + (guest == 0 ? 4 : 7));
+            Assert.False(SoundManager.instance.loopSource.isPlaying);
+            Image flashing = Scenes.Locations.Select(l => Find(l).GetComponent<Image>()).Single(i => i.color != Color.white);
+            flashed.Add(Scenes.Locations.ToList().IndexOf(flashing.name));
+            foreach (string location in Scenes.Locations) Run("click " + location);
+            Assert.Equal(Color.white, flashing.color);
+            Assert.False(Active("NextButton"));
+            Run("wait 1.2", "drag 1.8 -0.9 -0.48 0.22", "wait 7");
+            Assert.Equal(new Vector3(4 + 1.2f * guest, -1.2f, 0), Clone("Seated").transform.position);
+            Assert.Equal(guest + 1 + " / 2", Text("CustomerCounterText"));
+        }
+        Assert.Equal(flashed, ArrivalScene.arrayOfCharacterLocationUsed);
 
         Run("click NextButton", "wait 1");
         Assert.Contains("AdMob: interstitial shown", Output);

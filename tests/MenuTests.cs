@@ -140,7 +140,7 @@ public class MenuTests : Play
         {
             int before = Regex.Matches(Output, "shown").Count;
             SelectionScene.selectedLevelNumber = level;
-            LoadingScene.showVideoAd = ad != null;
+            if (ad != null) LoadingScene.showVideoAd = true;
             LoadingScene.LoadScene(4);
             Run("wait 2.5");
             string[] shown = Regex.Matches(Output, "^.*shown.*$", RegexOptions.Multiline).Skip(before).Select(m => m.Value.Trim()).ToArray();
