@@ -113,7 +113,9 @@ namespace DG.Tweening
         {
             void LateUpdate()
             {
-                active.RemoveAll(t => !t.Tick(Time.deltaTime));
+                // A callback may pause or restart tweens, so the list is read from a copy.
+                foreach (Tween t in active.ToArray())
+                    if (!t.Tick(Time.deltaTime)) active.Remove(t);
                 active.AddRange(added);
                 added.Clear();
             }
