@@ -66,28 +66,22 @@ namespace UnityEngine
         public Bounds bounds => SpriteRenderer.Box(transform, size);
     }
 
-    public class Texture : Object
-    {
-        public int width { get; protected set; }
+    public class Texture : Object { }
 
-        public int height { get; protected set; }
-    }
-
+    /// <summary>A blank placeholder: no pixels are kept.</summary>
     public class Texture2D : Texture
     {
-        public Texture2D(int width, int height) { this.width = width; this.height = height; }
+        public Texture2D(int width, int height) { }
     }
 
     public class Sprite : Object
     {
-        public Texture2D texture { get; private set; }
-
         public Rect rect { get; private set; }
 
         public float pixelsPerUnit { get; private set; }
 
         public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot, float pixelsPerUnit) =>
-            new Sprite { texture = texture, rect = rect, pixelsPerUnit = pixelsPerUnit };
+            new Sprite { rect = rect, pixelsPerUnit = pixelsPerUnit };
     }
 
     public class Material : Object

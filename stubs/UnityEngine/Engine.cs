@@ -75,7 +75,7 @@ namespace UnityEngine
         static void LoadPending()
         {
             var (name, build) = scenes[pendingScene];
-            activeScene = new Scene { name = name, buildIndex = pendingScene };
+            activeScene = new Scene { name = name };
             pendingScene = -1;
             foreach (GameObject o in objects.Where(o => o.transform.parent is null && !o.kept).ToArray()) Kill(o);
             built.Clear();
@@ -214,7 +214,7 @@ namespace UnityEngine
         public static bool GetKeyDown(KeyCode key) => down.Contains(key);
     }
 
-    public enum KeyCode { None, Backspace, Return, Escape, Space }
+    public enum KeyCode { Escape }
 
     /// <summary>Kept in memory for the run.</summary>
     public static class PlayerPrefs
@@ -261,7 +261,6 @@ namespace UnityEngine.SceneManagement
     public struct Scene
     {
         public string name;
-        public int buildIndex;
     }
 
     /// <summary>A load takes effect at the end of the frame: the old scene's objects go, those kept by DontDestroyOnLoad stay.</summary>

@@ -99,9 +99,7 @@ namespace UnityEngine
 
     public static class Random
     {
-        static System.Random source = new System.Random();
-
-        public static void InitState(int seed) => source = new System.Random(seed);
+        static readonly System.Random source = new System.Random();
 
         /// <summary>The upper bound is excluded.</summary>
         public static int Range(int min, int max) => source.Next(min, max);
