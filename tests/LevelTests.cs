@@ -272,7 +272,7 @@ public class LevelTests : Play
         Assert.Equal(GameState.Pause, GamePlay.instance.GameStates);
         Run("click StampItem");
         Assert.Equal((0, 1), (PlayerPrefs.GetInt("Coins"), PlayerPrefs.GetInt("StampItem")));
-        Assert.Null(Find("StampItem").transform.Find("PriceText").gameObject.activeSelf ? "price shown" : null);
+        Assert.False(Find("StampItem").transform.Find("PriceText").gameObject.activeSelf);
         Assert.Equal("Stamp", SpriteOf("Stamp").name);
         Run("click StampItem");
         Assert.Equal(("GoldStamp", Color.grey), (SpriteOf("Stamp").name, Find("StampItem").GetComponent<Image>().color));
