@@ -12,7 +12,7 @@ namespace UnityEngine
         public float orthographicSize { get; set; } = 5;
 
         /// <summary>The first active camera.</summary>
-        public static Camera main => Engine.objects.Where(o => o.activeInHierarchy).Select(o => o.GetComponent<Camera>()).FirstOrDefault(c => c != null);
+        public static Camera main => FindObjectsOfType<Camera>().FirstOrDefault();
 
         float halfWidth => orthographicSize * Screen.width / Screen.height;
 
@@ -48,9 +48,7 @@ namespace UnityEngine
         public Color color { get; set; } = Color.white;
 
         /// <summary>The sprite's size times the world scale, at the object's position.</summary>
-        public Bounds bounds => Box(transform, sprite == null ? Vector2Zero : new Vector2(sprite.rect.width / sprite.pixelsPerUnit, sprite.rect.height / sprite.pixelsPerUnit));
-
-        static readonly Vector2 Vector2Zero = new Vector2(0, 0);
+        public Bounds bounds => Box(transform, sprite == null ? default : new Vector2(sprite.rect.width / sprite.pixelsPerUnit, sprite.rect.height / sprite.pixelsPerUnit));
 
         internal static Bounds Box(Transform t, Vector2 size)
         {
