@@ -99,9 +99,11 @@ public static class Player
             if (image != null && !image.enabled) line += " hidden";
             Color? color = sprite != null ? sprite.color : image != null ? image.color : text != null ? text.color : (Color?)null;
             if (color != null && color != Color.white) line += " colour " + color;
+            Sprite shown = sprite != null ? sprite.sprite : image != null ? image.sprite : null;
+            if (shown != null && shown.name != o.name.Replace("(Clone)", "")) line += " sprite " + shown.name;
             if (o.GetComponent<Button>() is Button b && !b.interactable) line += " not interactable";
             if (o.GetComponent<Animator>() is Animator a && a.state != null) line += " playing " + a.state;
-            foreach (AudioSource audio in o.GetComponentsInChildren<AudioSource>().Where(s => s.gameObject == o && s.isPlaying && s.enabled))
+            foreach (AudioSource audio in o.GetComponentsInChildren<AudioSource>().Where(s => s.gameObject == o && s.isPlaying && s.enabled && AudioListener.volume > 0))
                 line += " sound " + audio.clip;
             Console.WriteLine(line);
         }

@@ -278,6 +278,7 @@ public static class Scenes
         main.clockTickTickSource = timeBar.gameObject.AddComponent<AudioSource>();
         main.clockTickTickSource.clip = Clip("ClockTick");
         main.clockTickTickSource.loop = true;
+        main.clockTickTickSource.Play();
         Button pause = Button("PauseButton", bar);
         pause.onClick.AddListener(() => main.PauseButtonFunction(pause.gameObject));
         main.MusicButton = Button("MusicButton", bar).gameObject;
