@@ -103,8 +103,9 @@ public static class Player
             if (shown != null && shown.name != o.name.Replace("(Clone)", "")) line += " sprite " + shown.name;
             if (o.GetComponent<Button>() is Button b && !b.interactable) line += " not interactable";
             if (o.GetComponent<Animator>() is Animator a && a.state != null) line += " playing " + a.state;
-            foreach (AudioSource audio in o.GetComponentsInChildren<AudioSource>().Where(s => s.gameObject == o && s.isPlaying && s.enabled && AudioListener.volume > 0))
-                line += " sound " + audio.clip;
+            if (AudioListener.volume > 0)
+                foreach (AudioSource audio in o.GetComponentsInChildren<AudioSource>().Where(s => s.gameObject == o && s.isPlaying && s.enabled))
+                    line += " sound " + audio.clip;
             Console.WriteLine(line);
         }
     }

@@ -79,7 +79,7 @@ public class LevelTests : Play
     public void J13_TheIdCardOnTheComputerAsksForTheNameThenTheAccount()
     {
         Counter();
-        IdCardToComputer();
+        TableToComputer();
         Assert.True(Active("IDCard"));
         Assert.Contains(Text("IDName"), new[] { "Adam Lee", "Omar Khan" });
         Assert.Matches("^[0-8]{5}$", Text("IDAccount"));
@@ -113,7 +113,7 @@ public class LevelTests : Play
         Counter();
         TypeIdCard();
         Scan();
-        Run("drag 10.3 -1.7 7.3 -2");
+        TableToComputer();
         Assert.Equal("PrintedTicket", Clone("TicketOnTable").GetComponent<SpriteRenderer>().sprite.name);
         Assert.Contains(Text("TicketName"), new[] { "Adam Lee", "Omar Khan" });
         Assert.Equal("Tokyo", Text("TicketLocation"));
@@ -209,7 +209,7 @@ public class LevelTests : Play
     public void TypingTakesOnlyTheRightKeyCapitalisesWordsAndMovesOnOnlyOnAnExactMatch()
     {
         Counter();
-        IdCardToComputer();
+        TableToComputer();
         string name = Text("IDName");
         Text typed = Find("TypedText").GetComponent<Text>();
         Run("click 0");

@@ -89,11 +89,12 @@ public abstract class Play : IDisposable
         Run("click Enter");
     }
 
-    protected static void IdCardToComputer() => Run("drag 10.3 -1.7 7.3 -2");
+    /// <summary>Drags what lies on the table, the ID card or the printed ticket, to the computer.</summary>
+    protected static void TableToComputer() => Run("drag 10.3 -1.7 7.3 -2");
 
     protected static void TypeIdCard()
     {
-        IdCardToComputer();
+        TableToComputer();
         Type(Text("IDName"));
         Type(Text("IDAccount"));
     }
@@ -111,7 +112,7 @@ public abstract class Play : IDisposable
     /// <summary>Returns the fare.</summary>
     protected static int TypeTicket()
     {
-        Run("drag 10.3 -1.7 7.3 -2");
+        TableToComputer();
         int fare = int.Parse(Text("TicketFare"));
         foreach (string field in TicketFields) Type(Text(field));
         Run("wait 1.2");
