@@ -34,10 +34,11 @@ public class ArrivalScene : MonoBehaviour
 	[Header("Location Buttons")]
 	public List<Image> arrayOfLocationButtons = new List<Image>();
 	/// <summary>
-	/// Input gate. True while a guest is still walking in or a token is being dragged; a location
-	/// button only responds while it is true, and a token can only be picked up while it is false.
+	/// Input gate. True from a guest's arrival until their location is tapped, and while a token is
+	/// being dragged; a location button only responds while it is true, and a token can only be
+	/// picked up while it is false.
 	/// </summary>
-	bool stop = true;
+	bool stop;
 	int currentCharacterNumber, currentLocationNumber;
 	//Vars for Dragging
 	Camera myCamera;

@@ -51,7 +51,8 @@ public class LevelTests : Play
     public void J12_AGuestWalksInGetsATokenForTheFlashingLocationAndIsSeated()
     {
         Arrival(2, 1, 60);
-        Run("click StartButton");
+        Run("click " + Scenes.Locations[0], "click StartButton");
+        Assert.Null(Clone("Token"));
         var flashed = new List<int>();
         for (int guest = 0; guest < 2; guest++)
         {
