@@ -803,7 +803,6 @@ public class CheckInScene : MonoBehaviour
                 else
                 {
                     SabwayTicketObject.SetActive(false);
-                    stop = false;
                     ShowTheParse();
                 }
             }
@@ -1253,6 +1252,8 @@ public class CheckInScene : MonoBehaviour
             // Switches to the second purse sprite once it is fully shown; clicking it puts back
             // sprite 0 and hides it again.
             ParseObject.GetComponent<SpriteRenderer>().sprite = arrayOfPurseTextures[1];
+            // Touches are allowed again only once the purse has finished growing.
+            stop = false;
 
             //Set Hand on props
             indicator.SetActive(true);

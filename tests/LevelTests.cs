@@ -125,6 +125,8 @@ public class LevelTests : Play
             Type(Text(field));
         }
         Assert.False(Active("TicketForm"));
+        Drag(new Vector3(9.34f, -2.92f, 0), Clone("Customer0").transform.position);
+        Assert.Equal(new Vector3(9.34f, -2.92f, 0), Clone("TicketOnTable").transform.position);
         Run("wait 1.2");
         Assert.Equal(1, Find("Purse").transform.localScale.x);
     }
