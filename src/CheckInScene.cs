@@ -530,6 +530,8 @@ public class CheckInScene : MonoBehaviour
                                 {
                                     Debug.Log("All notes done");
                                     cashRegisterCanvas.SetActive(false);
+                                    // No touches while the ticket is stamped.
+                                    stop = true;
 
                                     //Move stamp
                                     stamp.transform.DORotate(new Vector3(0, 0, 3.45f), 1f);
@@ -551,6 +553,7 @@ public class CheckInScene : MonoBehaviour
                                             // Pulses the stamped ticket to show it is ready to be
                                             // given back.
                                             ticketDeliveredToCustomer.transform.DOScale(ticketDeliveredToCustomer.transform.localScale.x - 0.1f, 0.5f).SetLoops(-1);
+                                            stop = false;
                                         }); 
                                     });
                                 }
