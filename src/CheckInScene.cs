@@ -1294,6 +1294,8 @@ public class CheckInScene : MonoBehaviour
         {
             currentCharacterSide.GetComponent<Animator>().SetBool("Walking", false);
             SoundManager.instance.StopLoop();
+            Destroy(currentCharacterSide);
+            Destroy(currentCharacterFront);
 
             MainScript.instance.customerCounterText.text = (totalNumberOfCustomersToServe - ArrivalScene.arrayOfCharacterNumberUsed.Count) + " / " + SelectionScene.numberOfCharacterApears;
 
