@@ -648,7 +648,8 @@ public class CheckInScene : MonoBehaviour
     //Send next character in
     void SendNextCharacterToFront()
     {
-        // An empty queue means every customer has been served, which ends the game with a win.
+        // An empty queue means every customer has been served, which ends the game with a win,
+        // unless the time ran out first.
         if (ArrivalScene.arrayOfCharacterNumberUsed.Count != 0)
         {
             int currentChar = ArrivalScene.arrayOfCharacterNumberUsed[0];
@@ -684,7 +685,7 @@ public class CheckInScene : MonoBehaviour
 
             });
         }
-        else
+        else if (GamePlay.instance.GameStates != GameState.Lose)
         {
             GamePlay.instance.GameStates = GameState.Win;
         }

@@ -169,8 +169,8 @@ public class LevelTests : Play
         Assert.Equal(largest, Pile()[0]);
     }
 
-    [Fact]
-    public void J17_TheStampedTicketHandedOverPaysCoinsAndTheLastCustomerWinsTheLevel()
+    /// <summary>The counter's one customer served to the hand-over of the stamped ticket.</summary>
+    static void HandOverTheStampedTicket()
     {
         Counter();
         TypeIdCard();
@@ -179,6 +179,12 @@ public class LevelTests : Play
         Run("tap 10.71 0.6");
         Pay();
         Drag(Clone("TicketOnTable").transform.position, Clone("Customer0").transform.position);
+    }
+
+    [Fact]
+    public void J17_TheStampedTicketHandedOverPaysCoinsAndTheLastCustomerWinsTheLevel()
+    {
+        HandOverTheStampedTicket();
         Run("wait 3");
         Assert.Equal("50", Text("CoinsCounterText"));
         Assert.Equal(50, PlayerPrefs.GetInt("Coins"));
@@ -189,6 +195,17 @@ public class LevelTests : Play
         Assert.Equal(3, PlayerPrefs.GetInt("Level1Stars"));
         Assert.Equal(1, PlayerPrefs.GetInt("Level1"));
         Assert.Equal(Color.white, Find("Star (2)").GetComponent<Image>().color);
+    }
+
+    [Fact]
+    public void TimeRunningOutWhileTheLastCustomerLeavesLosesTheLevel()
+    {
+        HandOverTheStampedTicket();
+        Find("TimeBarBg").GetComponent<TimeManager>().timeRemaining = 2;
+        Run("wait 19.5");
+        Assert.Equal(GameState.Lose, GamePlay.instance.GameStates);
+        Assert.False(MainScript.instance.winningPage.activeSelf);
+        Assert.Equal(0, PlayerPrefs.GetInt("Level1"));
     }
 
     [Fact]
