@@ -89,9 +89,15 @@ public class TsAdsManager : MonoBehaviour
 			BannerPosLoc = BannerPosition.ToString ();
 			AccountNameLoc = GameAccount.ToString ();
 
+#if UNITY_IOS
+			AMBannerLoc = APBannerID;
+			AMInterstitialLoc = APInterstitialID;
+			IOSUnityIDLoc = APUnityID;
+#else
 			AMBannerLoc = PSBannerID;
 			AMInterstitialLoc = PSInterstitialID;
 			AndroidUnityIDLoc = PSUnityID;
+#endif
 			GooglePackageLoc = GooglePackage;
 				
 			InitializeAdmobBanner ();	
@@ -157,7 +163,11 @@ public class TsAdsManager : MonoBehaviour
 	public void InitializeUnityAds ()
 	{
 		string appId = null;
+#if UNITY_IOS
+		appId = IOSUnityIDLoc;
+#else
 		appId = AndroidUnityIDLoc;
+#endif
 
 		if (Advertisement.isSupported) {
 			Advertisement.Initialize (appId);				
