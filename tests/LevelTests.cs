@@ -125,8 +125,9 @@ public class LevelTests : Play
             Type(Text(field));
         }
         Assert.False(Active("TicketForm"));
-        Drag(new Vector3(9.34f, -2.92f, 0), Clone("Customer0").transform.position);
-        Assert.Equal(new Vector3(9.34f, -2.92f, 0), Clone("TicketOnTable").transform.position);
+        Vector3 ticket = Clone("TicketOnTable").transform.position;
+        Drag(ticket, Clone("Customer0").transform.position);
+        Assert.Equal(ticket, Clone("TicketOnTable").transform.position);
         Run("wait 1.2");
         Assert.Equal(1, Find("Purse").transform.localScale.x);
     }
