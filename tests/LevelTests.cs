@@ -1,4 +1,4 @@
-// J10..J19: a level's start page, timer, arrival hall, check-in counter, in-game menu and shop.
+// A level's start page, timer, arrival hall, check-in counter, in-game menu and shop.
 using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
@@ -12,7 +12,7 @@ public class LevelTests : Play
     static Sprite SpriteOf(string name) => Find(name).GetComponent<SpriteRenderer>().sprite;
 
     [Fact]
-    public void J10_TheStartPageShowsTheLevelAndStartSendsTheFirstGuest()
+    public void TheStartPageShowsTheLevelAndStartSendsTheFirstGuest()
     {
         Arrival(2, 3, 60);
         Assert.Equal("Customers : 2", Text("CustomerCountText"));
@@ -27,7 +27,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J11_TheTimerCountsDownTicksInTheLastThirdAndLosesAtZero()
+    public void TheTimerCountsDownTicksInTheLastThirdAndLosesAtZero()
     {
         Arrival(1, 4, 6);
         AudioSource clock = MainScript.instance.clockTickTickSource;
@@ -48,7 +48,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J12_AGuestWalksInGetsATokenForTheFlashingLocationAndIsSeated()
+    public void AGuestWalksInGetsATokenForTheFlashingLocationAndIsSeated()
     {
         Arrival(2, 1, 60);
         Run("click " + Scenes.Locations[0], "click StartButton");
@@ -77,7 +77,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J13_TheIdCardOnTheComputerAsksForTheNameThenTheAccount()
+    public void TheIdCardOnTheComputerAsksForTheNameThenTheAccount()
     {
         Counter();
         TableToComputer();
@@ -94,7 +94,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J14_TheBagsToolGoesToTheBinAndTheCustomerWalksBack()
+    public void TheBagsToolGoesToTheBinAndTheCustomerWalksBack()
     {
         Counter();
         TypeIdCard();
@@ -109,7 +109,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J15_ThePrintedTicketIsFilledInFieldByField()
+    public void ThePrintedTicketIsFilledInFieldByField()
     {
         Counter();
         TypeIdCard();
@@ -133,7 +133,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J16_ThePurseSplitsTheFareLargestNoteFirstAndPaidNotesGetTheTicketStamped()
+    public void ThePurseSplitsTheFareLargestNoteFirstAndPaidNotesGetTheTicketStamped()
     {
         Counter();
         TypeIdCard();
@@ -183,7 +183,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J17_TheStampedTicketHandedOverPaysCoinsAndTheLastCustomerWinsTheLevel()
+    public void TheStampedTicketHandedOverPaysCoinsAndTheLastCustomerWinsTheLevel()
     {
         HandOverTheStampedTicket();
         Run("wait 3");
@@ -249,7 +249,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J18_TheInGameMenuPausesResumesTogglesMusicAndSettingsAndLeaves()
+    public void TheInGameMenuPausesResumesTogglesMusicAndSettingsAndLeaves()
     {
         PlayerPrefs.SetInt("MusicStatus", 1);
         Arrival(1, 1, 60);
@@ -285,7 +285,7 @@ public class LevelTests : Play
     }
 
     [Fact]
-    public void J19_TheShopKeepsTheGameStateBuysWithCoinsAndTogglesABoughtLook()
+    public void TheShopKeepsTheGameStateBuysWithCoinsAndTogglesABoughtLook()
     {
         PlayerPrefs.SetInt("Coins", 150);
         Counter();

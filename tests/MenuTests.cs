@@ -1,4 +1,4 @@
-// J1..J9: the splash, the main menu, its ads and buttons, the loading screen and the level picker.
+// The splash, the main menu, its ads and buttons, the loading screen and the level picker.
 using System.Linq;
 using System.Text.RegularExpressions;
 using UnityEngine;
@@ -10,7 +10,7 @@ public class MenuTests : Play
     int Count(string line) => Regex.Matches(Output, Regex.Escape(line)).Count;
 
     [Fact]
-    public void J1_SplashEnablesTheLogoThenLoadsBuildIndexOne()
+    public void SplashEnablesTheLogoThenLoadsBuildIndexOne()
     {
         Load("0.SplashScene");
         Run("wait 0.1");
@@ -22,7 +22,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J2_MainMenuAnimatesTheTrainAndKeepsOneMusicWithTheSavedSetting()
+    public void MainMenuAnimatesTheTrainAndKeepsOneMusicWithTheSavedSetting()
     {
         Load("1.MainScene");
         Run("wait 2.1");
@@ -41,7 +41,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J3_EscapeOpensTheExitPopUpNoRestoresTheMenuYesQuits()
+    public void EscapeOpensTheExitPopUpNoRestoresTheMenuYesQuits()
     {
         Load("1.MainScene");
         Run("wait 0.1", "key Escape");
@@ -60,7 +60,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J4_RateUsAndMoreGamesOpenTheStorePages()
+    public void RateUsAndMoreGamesOpenTheStorePages()
     {
         Load("1.MainScene");
         Run("wait 0.1", "click RateButton", "click MoreGamesButton");
@@ -69,7 +69,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J5_AdsAreSetUpOnceForEveryNetwork()
+    public void AdsAreSetUpOnceForEveryNetwork()
     {
         Load("1.MainScene");
         Run("wait 0.1");
@@ -97,7 +97,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J6_ASceneButtonPlaysItsHitFadesOutThenGoesThroughTheLoadingScreen()
+    public void ASceneButtonPlaysItsHitFadesOutThenGoesThroughTheLoadingScreen()
     {
         Load("1.MainScene");
         Run("wait 1.5", "click PlayButton");
@@ -113,7 +113,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J7_LoadingFillsTheBarShowsOneAskedAdThenLoadsTheScene()
+    public void LoadingFillsTheBarShowsOneAskedAdThenLoadsTheScene()
     {
         TsAdsManager.InitializeAdmobInterstitial();
         SelectionScene.selectedLevelNumber = 1;
@@ -150,7 +150,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J8_TheBackKeyLoadsTheNamedScene()
+    public void TheBackKeyLoadsTheNamedScene()
     {
         Load("2.SelectionScene");
         Run("wait 0.1", "key Escape");
@@ -158,7 +158,7 @@ public class MenuTests : Play
     }
 
     [Fact]
-    public void J9_LevelPickerShowsLocksAndStarsAndStartsAClickedLevel()
+    public void LevelPickerShowsLocksAndStarsAndStartsAClickedLevel()
     {
         PlayerPrefs.SetInt("Level1", 1);
         PlayerPrefs.SetInt("Level1Stars", 2);
