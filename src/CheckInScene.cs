@@ -542,7 +542,7 @@ public class CheckInScene : MonoBehaviour
                                         // Copies the stamp's first child as the ink mark and
                                         // parents it to the ticket, so the mark stays on the
                                         // ticket until it is handed over.
-                                        GameObject stampMarker = Instantiate(stamp.transform.GetChild(0).gameObject) as GameObject;
+                                        GameObject stampMarker = Instantiate(stamp.transform.GetChild(0).gameObject);
                                         stampMarker.transform.position = stamp.transform.GetChild(0).position;
                                         stampMarker.transform.parent = ticketDeliveredToCustomer.transform;
                                         stampMarker.SetActive(true);
@@ -659,7 +659,7 @@ public class CheckInScene : MonoBehaviour
 
             currentCharacterNumber = currentChar;
 
-            GameObject character = Instantiate(arrayOfTotalCharactersFront[currentCharacterNumber]) as GameObject;
+            GameObject character = Instantiate(arrayOfTotalCharactersFront[currentCharacterNumber]);
             currentCharacterFront = character;
             character.transform.position = new Vector3(9.45f, 1.25f, 0.0f);
             character.transform.localScale = new Vector3(0.5f, 0.5f, 0.5f);
@@ -674,7 +674,7 @@ public class CheckInScene : MonoBehaviour
 
                 SoundManager.instance.StopLoop();
 
-                currentCharacterIDcard = Instantiate(IDCardOnTable) as GameObject;
+                currentCharacterIDcard = Instantiate(IDCardOnTable);
                 currentCharacterIDcard.transform.position = IDCardOnTable.transform.position;
                 currentCharacterIDcard.transform.DOScale(1.0f, 1f).OnComplete(() =>
                 {
@@ -857,7 +857,7 @@ public class CheckInScene : MonoBehaviour
     //**************Walking Logics Start****************//
     void sendCurrentCharacterToScanningMachine()
     {
-        currentCharacterSide = Instantiate(arrayOfTotalCharactersSides[currentCharacterNumber]) as GameObject;
+        currentCharacterSide = Instantiate(arrayOfTotalCharactersSides[currentCharacterNumber]);
         currentCharacterSide.transform.position = currentCharacterFront.transform.position;
         currentCharacterFront.SetActive(false);
         currentCharacterSide.SetActive(true);
@@ -873,7 +873,7 @@ public class CheckInScene : MonoBehaviour
             SoundManager.instance.StopLoop();
 
             //Get The Current Item From the person
-            currentBag = Instantiate(arrayOfBagsWithTools[currentCharacterNumber]) as GameObject;
+            currentBag = Instantiate(arrayOfBagsWithTools[currentCharacterNumber]);
             currentBag.transform.position = arrayOfBagsWithTools[currentCharacterNumber].transform.position;
             currentBag.SetActive(true);
 
@@ -955,7 +955,7 @@ public class CheckInScene : MonoBehaviour
     //**Generate Subway Ticket**
     void generateATicketOnTable()
     {
-        currentProcessingSubwayTicket = Instantiate(subwayTicketOnTable) as GameObject;
+        currentProcessingSubwayTicket = Instantiate(subwayTicketOnTable);
         currentProcessingSubwayTicket.transform.position = subwayTicketOnTable.transform.position;
 
         //Scale the Ticket to 1 All axis

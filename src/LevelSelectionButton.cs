@@ -44,7 +44,7 @@ public class LevelSelectionButton : MonoBehaviour
             unlockedComponent.SetActive(true);
 
             //setting the level number
-            levelTextField.GetComponent<Text>().text = levelNumber;
+            levelTextField.text = levelNumber;
 
             //checking if this level is done and we have some stars, then we light them up
             int starsCount = PlayerPrefs.GetInt("Level" + levelNumber + "Stars");

@@ -12,7 +12,7 @@ public class SplashScript : MonoBehaviour
 
 		void Start ()
 		{
-				companyLogo.gameObject.GetComponent<Animator>().enabled= true;
+				companyLogo.GetComponent<Animator>().enabled= true;
 				StartCoroutine (GoToMainScene ());
 		}
 		
