@@ -652,12 +652,10 @@ public class CheckInScene : MonoBehaviour
         // unless the time ran out first.
         if (ArrivalScene.arrayOfCharacterNumberUsed.Count != 0)
         {
-            int currentChar = ArrivalScene.arrayOfCharacterNumberUsed[0];
+            currentCharacterNumber = ArrivalScene.arrayOfCharacterNumberUsed[0];
             ArrivalScene.arrayOfCharacterNumberUsed.RemoveAt(0);
 
             part1 = true;
-
-            currentCharacterNumber = currentChar;
 
             GameObject character = Instantiate(arrayOfTotalCharactersFront[currentCharacterNumber]);
             currentCharacterFront = character;
@@ -1082,9 +1080,6 @@ public class CheckInScene : MonoBehaviour
             s1 = GetNotesOf(1);
         }
 
-        // currentPosOfFirstNote is shifted left 0.41 for each used value, but no note is placed
-        // from it; every note starts at userNotePosition.
-        Vector3 currentPosOfFirstNote = new Vector3(1.201f, -0.55f, 0);
         Vector3 cashRegisterStartPosition = userNotePosition.position;
 
         //100
@@ -1093,8 +1088,7 @@ public class CheckInScene : MonoBehaviour
 
             for (int i = 0; i < s100; i++)
             {
-                GameObject newObject;
-                newObject = new GameObject();
+                GameObject newObject = new GameObject();
                 // The name must match the name of a BoxCollider2D in arrayOfOriginalNotes, because
                 // OnTouchMoved accepts a drop only on the slot with the same name.
                 newObject.name = "100Note";
@@ -1119,12 +1113,9 @@ public class CheckInScene : MonoBehaviour
         //50
         if (s50 != 0)
         {
-            currentPosOfFirstNote = new Vector3(currentPosOfFirstNote.x - 0.41f, currentPosOfFirstNote.y, 0f);
-
             for (int i = 0; i < s50; i++)
             {
-                GameObject newObject;
-                newObject = new GameObject();
+                GameObject newObject = new GameObject();
                 newObject.name = "50Note";
                 newObject.AddComponent<SpriteRenderer>();
                 newObject.GetComponent<SpriteRenderer>().sprite = arrayOfNotesTextures[5];
@@ -1140,12 +1131,9 @@ public class CheckInScene : MonoBehaviour
         //20
         if (s20 != 0)
         {
-            currentPosOfFirstNote = new Vector3(currentPosOfFirstNote.x - 0.41f, currentPosOfFirstNote.y, 0f);
-
             for (int i = 0; i < s20; i++)
             {
-                GameObject newObject;
-                newObject = new GameObject();
+                GameObject newObject = new GameObject();
                 newObject.name = "20Note";
                 newObject.AddComponent<SpriteRenderer>();
                 newObject.GetComponent<SpriteRenderer>().sprite = arrayOfNotesTextures[4];
@@ -1160,12 +1148,9 @@ public class CheckInScene : MonoBehaviour
         //10
         if (s10 != 0)
         {
-            currentPosOfFirstNote = new Vector3(currentPosOfFirstNote.x - 0.41f, currentPosOfFirstNote.y, 0f);
-
             for (int i = 0; i < s10; i++)
             {
-                GameObject newObject;
-                newObject = new GameObject();
+                GameObject newObject = new GameObject();
                 newObject.name = "10Note";
                 newObject.AddComponent<SpriteRenderer>();
                 newObject.GetComponent<SpriteRenderer>().sprite = arrayOfNotesTextures[3];
@@ -1180,12 +1165,9 @@ public class CheckInScene : MonoBehaviour
         //5
         if (s5 != 0)
         {
-            currentPosOfFirstNote = new Vector3(currentPosOfFirstNote.x - 0.41f, currentPosOfFirstNote.y, 0f);
-
             for (int i = 0; i < s5; i++)
             {
-                GameObject newObject;
-                newObject = new GameObject();
+                GameObject newObject = new GameObject();
                 newObject.name = "5Note";
                 newObject.AddComponent<SpriteRenderer>();
                 newObject.GetComponent<SpriteRenderer>().sprite = arrayOfNotesTextures[2];
@@ -1200,12 +1182,9 @@ public class CheckInScene : MonoBehaviour
         //2
         if (s2 != 0)
         {
-            currentPosOfFirstNote = new Vector3(currentPosOfFirstNote.x - 0.41f, currentPosOfFirstNote.y, 0f);
-
             for (int i = 0; i < s2; i++)
             {
-                GameObject newObject;
-                newObject = new GameObject();
+                GameObject newObject = new GameObject();
                 newObject.name = "2Note";
                 newObject.AddComponent<SpriteRenderer>();
                 newObject.GetComponent<SpriteRenderer>().sprite = arrayOfNotesTextures[1];
@@ -1220,12 +1199,9 @@ public class CheckInScene : MonoBehaviour
         //1
         if (s1 != 0)
         {
-            currentPosOfFirstNote = new Vector3(currentPosOfFirstNote.x - 0.41f, currentPosOfFirstNote.y, 0f);
-
             for (int i = 0; i < s1; i++)
             {
-                GameObject newObject;
-                newObject = new GameObject();
+                GameObject newObject = new GameObject();
                 newObject.name = "1Note";
                 newObject.AddComponent<SpriteRenderer>();
                 newObject.GetComponent<SpriteRenderer>().sprite = arrayOfNotesTextures[0];

@@ -97,9 +97,7 @@ public class LoadingScene : MonoBehaviour
         }
 
         // "f0" rounds to a whole number, e.g. 0.456 gives "Loading: 46%".
-        string temp = "Loading: " + (LoadingBar.fillAmount*100).ToString("f0") + "%";
-
-        percentageText.text = temp;
+        percentageText.text = "Loading: " + (LoadingBar.fillAmount*100).ToString("f0") + "%";
       
     }
 

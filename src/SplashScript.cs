@@ -6,10 +6,6 @@ public class SplashScript : MonoBehaviour
 {
 		public GameObject companyLogo;
 
-		public SplashScript ()
-		{
-		}
-
 		void Start ()
 		{
 				companyLogo.GetComponent<Animator>().enabled= true;
@@ -18,8 +14,7 @@ public class SplashScript : MonoBehaviour
 		
 		IEnumerator GoToMainScene ()
 		{
-				float time = 2.5f;
-				yield return new WaitForSeconds (time);
+				yield return new WaitForSeconds (2.5f);
 				// Loads the scene at build index 1 after 2.5 seconds of splash.
 				SceneManager.LoadSceneAsync (1);
 		}

@@ -177,9 +177,6 @@ public class TsAdsManager : MonoBehaviour
 
 	public static void ShowUnityAd ()
 	{
-		string appId = null;
-		appId = AndroidUnityIDLoc;
-
 		// If no Unity ad is ready, the AdMob interstitial is shown instead.
 		if (Advertisement.IsReady ()) {
 			Advertisement.Show ();
