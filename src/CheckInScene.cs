@@ -257,7 +257,7 @@ public class CheckInScene : MonoBehaviour
                 }
             }
 
-            //Parse issue
+            //Purse
             else if(ParseObject.transform.localScale.x == 1)
             {
                 if (ParseObject.GetComponent<SpriteRenderer>().bounds.Contains(location))
@@ -759,7 +759,7 @@ public class CheckInScene : MonoBehaviour
                 }
                 else
                 {
-                    StartCoroutine(showTheWrongTextText(userTypingTextArea.text));
+                    StartCoroutine(showTheWrongText(userTypingTextArea.text));
                 }
             }
         }
@@ -805,7 +805,7 @@ public class CheckInScene : MonoBehaviour
                 else
                 {
                     SabwayTicketObject.SetActive(false);
-                    ShowTheParse();
+                    ShowThePurse();
                 }
             }
         }
@@ -832,7 +832,7 @@ public class CheckInScene : MonoBehaviour
     }
 
     //For the wrong Text input
-    IEnumerator showTheWrongTextText(string finalToShow)
+    IEnumerator showTheWrongText(string finalToShow)
     {
         // Blocks key input during the 0.2 s error flash, so the placeholder message is never
         // appended to.
@@ -1019,7 +1019,7 @@ public class CheckInScene : MonoBehaviour
     }
     #endregion
 
-    #region Cash Register Scene Par
+    #region Cash Register Scene Part
 
     /// <summary>
     /// Splits AmountToTakeFromCurrentCharacter into notes, largest value first, so each GetNotesOf
@@ -1028,65 +1028,63 @@ public class CheckInScene : MonoBehaviour
     /// </summary>
     void generateNotes()
     {
-        // Each counter holds how many notes of the value in its trailing comment go to the
-        // customer.
-        int s1 = 0;//1
-        int s2 = 0;//2
-        int s5 = 0;//5
-        int s10 = 0;//10
-        int s20 = 0;//20
-        int s50 = 0;//50
-        int s100 = 0;//100
+        int notesOf1 = 0;
+        int notesOf2 = 0;
+        int notesOf5 = 0;
+        int notesOf10 = 0;
+        int notesOf20 = 0;
+        int notesOf50 = 0;
+        int notesOf100 = 0;
 
         //100
         if (AmountToTakeFromCurrentCharacter >= 100)
         {
-            s100 = GetNotesOf(100);
+            notesOf100 = GetNotesOf(100);
         }
 
         //50
         if (AmountToTakeFromCurrentCharacter >= 50)
         {
-            s50 = GetNotesOf(50);
+            notesOf50 = GetNotesOf(50);
         }
 
         //20
         if (AmountToTakeFromCurrentCharacter >= 20)
         {
-            s20 = GetNotesOf(20);
+            notesOf20 = GetNotesOf(20);
         }
 
         //10
         if (AmountToTakeFromCurrentCharacter >= 10)
         {
-            s10 = GetNotesOf(10);
+            notesOf10 = GetNotesOf(10);
         }
 
         //5
         if (AmountToTakeFromCurrentCharacter >= 5)
         {
-            s5 = GetNotesOf(5);
+            notesOf5 = GetNotesOf(5);
         }
 
         //2
         if (AmountToTakeFromCurrentCharacter >= 2)
         {
-            s2 = GetNotesOf(2);
+            notesOf2 = GetNotesOf(2);
         }
 
         //1
         if (AmountToTakeFromCurrentCharacter >= 1)
         {
-            s1 = GetNotesOf(1);
+            notesOf1 = GetNotesOf(1);
         }
 
         Vector3 cashRegisterStartPosition = userNotePosition.position;
 
         //100
-        if (s100 != 0)
+        if (notesOf100 != 0)
         {
 
-            for (int i = 0; i < s100; i++)
+            for (int i = 0; i < notesOf100; i++)
             {
                 GameObject newObject = new GameObject();
                 // The name must match the name of a BoxCollider2D in arrayOfOriginalNotes, because
@@ -1111,9 +1109,9 @@ public class CheckInScene : MonoBehaviour
 
         }
         //50
-        if (s50 != 0)
+        if (notesOf50 != 0)
         {
-            for (int i = 0; i < s50; i++)
+            for (int i = 0; i < notesOf50; i++)
             {
                 GameObject newObject = new GameObject();
                 newObject.name = "50Note";
@@ -1129,9 +1127,9 @@ public class CheckInScene : MonoBehaviour
             }
         }
         //20
-        if (s20 != 0)
+        if (notesOf20 != 0)
         {
-            for (int i = 0; i < s20; i++)
+            for (int i = 0; i < notesOf20; i++)
             {
                 GameObject newObject = new GameObject();
                 newObject.name = "20Note";
@@ -1146,9 +1144,9 @@ public class CheckInScene : MonoBehaviour
             }
         }
         //10
-        if (s10 != 0)
+        if (notesOf10 != 0)
         {
-            for (int i = 0; i < s10; i++)
+            for (int i = 0; i < notesOf10; i++)
             {
                 GameObject newObject = new GameObject();
                 newObject.name = "10Note";
@@ -1163,9 +1161,9 @@ public class CheckInScene : MonoBehaviour
             }
         }
         //5
-        if (s5 != 0)
+        if (notesOf5 != 0)
         {
-            for (int i = 0; i < s5; i++)
+            for (int i = 0; i < notesOf5; i++)
             {
                 GameObject newObject = new GameObject();
                 newObject.name = "5Note";
@@ -1180,9 +1178,9 @@ public class CheckInScene : MonoBehaviour
             }
         }
         //2
-        if (s2 != 0)
+        if (notesOf2 != 0)
         {
-            for (int i = 0; i < s2; i++)
+            for (int i = 0; i < notesOf2; i++)
             {
                 GameObject newObject = new GameObject();
                 newObject.name = "2Note";
@@ -1197,9 +1195,9 @@ public class CheckInScene : MonoBehaviour
             }
         }
         //1
-        if (s1 != 0)
+        if (notesOf1 != 0)
         {
-            for (int i = 0; i < s1; i++)
+            for (int i = 0; i < notesOf1; i++)
             {
                 GameObject newObject = new GameObject();
                 newObject.name = "1Note";
@@ -1226,7 +1224,7 @@ public class CheckInScene : MonoBehaviour
         return notesOfCurrentMoney;
     }
 
-    void ShowTheParse()
+    void ShowThePurse()
     {
         ParseObject.transform.DOScale(1, 1).OnComplete(()=> {
             // Switches to the second purse sprite once it is fully shown; clicking it puts back
@@ -1301,14 +1299,14 @@ public class CheckInScene : MonoBehaviour
         coinDroppping_PS.Play();
         // Assumes the counter text holds an integer; int.Parse throws otherwise. The total is
         // saved only after the count-up loop finishes.
-        int currentCoinsX = int.Parse(MainScript.instance.coinsCounterText.text);
+        int currentCoins = int.Parse(MainScript.instance.coinsCounterText.text);
         for (int i = 0; i < numberOfCoins; i++)
         {
-            currentCoinsX++;
-            MainScript.instance.coinsCounterText.text = currentCoinsX + string.Empty;
+            currentCoins++;
+            MainScript.instance.coinsCounterText.text = currentCoins + string.Empty;
             yield return new WaitForSeconds(0.01f);
         }
-        PlayerPrefs.SetInt("Coins", currentCoinsX);
+        PlayerPrefs.SetInt("Coins", currentCoins);
     }
     #endregion
 }
