@@ -232,21 +232,21 @@ public class ArrivalScene : MonoBehaviour
 			temp.transform.DOScale (1, 1f);
 			temp.transform.DOMove (new Vector3 (-4.52f, 0.22f, 0), 1f)
 				.OnComplete (() => {
-				GameObject tempFront = Instantiate (arrayOfTotalCharactersSides [currentCharacterNumber]);
-				tempFront.transform.position = temp.transform.position;
-				tempFront.SetActive (true);
-				tempFront.GetComponent<Animator>().SetBool("Walking", true);
+				GameObject tempSide = Instantiate (arrayOfTotalCharactersSides [currentCharacterNumber]);
+				tempSide.transform.position = temp.transform.position;
+				tempSide.SetActive (true);
+				tempSide.GetComponent<Animator>().SetBool("Walking", true);
 				temp.SetActive (false);
 				Destroy (temp);
-					tempFront.transform.DOMoveX (-0.480f, 2f)
+					tempSide.transform.DOMoveX (-0.480f, 2f)
 						.OnComplete(()=>
 							{
-								tempFront.GetComponent<Animator>().SetBool("Walking", false);
+								tempSide.GetComponent<Animator>().SetBool("Walking", false);
 								SoundManager.instance.StopLoop();
 
 								// The side-view copy becomes the drop target, so it needs a
 								// BoxCollider2D.
-								currentCharacter = tempFront;
+								currentCharacter = tempSide;
 								myCamera.DOOrthoSize (1.8f, 1f);
 								myCamera.transform.DOMove(new Vector3 (0.280f, 0.220f, -10f), 1f)
 									.OnComplete(()=>

@@ -30,11 +30,11 @@ public class GamePlay : MonoBehaviour {
 			}
 			else if(gameStates == GameState.Lose)
 			{
-				StartCoroutine(LosingStateState());
+				StartCoroutine(LosingState());
 			}
 			else if(gameStates == GameState.Win)
 			{
-				StartCoroutine(WinningStateState());
+				StartCoroutine(WinningState());
 			}
 		}
 	}
@@ -51,7 +51,7 @@ public class GamePlay : MonoBehaviour {
 		MainScript.instance.UIBarContainer.SetActive(false);
 	}
 
-	IEnumerator LosingStateState(){
+	IEnumerator LosingState(){
 		Debug.Log("------------- Game is in the Shopping Scene, and losing state state ---------------");
 		// The ticking clock is silenced before the wait so it stops at once.
 		MainScript.instance.clockTickTickSource.enabled = false;
@@ -64,7 +64,7 @@ public class GamePlay : MonoBehaviour {
 		LosingPage.transform.Find("LevelNumberText").GetComponent<Text>().text = "Level : " + SelectionScene.selectedLevelNumber;
 	}
 
-	IEnumerator WinningStateState(){
+	IEnumerator WinningState(){
 		Debug.Log("------------- Game is in the Cash Counter Scene, and Winning state state ---------------");
 		MainScript.instance.clockTickTickSource.enabled = false;
 		MainScript.instance.coin_PS.Play();
@@ -82,10 +82,10 @@ public class GamePlay : MonoBehaviour {
 		int numberOfStarsEarned = 0;
 
 		float totalTime = SelectionScene.selectedTimeForThisLevel;
-		float timeTemp = timeBar.GetComponent<TimeManager>().timeRemaining; // remaining time
+		float timeRemaining = timeBar.GetComponent<TimeManager>().timeRemaining;
 		// Time left as a percentage of the level's time. Example: 18 of 60 seconds gives 30, which
 		// earns 3 stars; 9 of 60 gives 15, which earns 2; anything under 15 earns 1.
-		float result = timeTemp / (totalTime / 100);
+		float result = timeRemaining / (totalTime / 100);
 		if(result >= 30)
 		{
 			numberOfStarsEarned = 3;
