@@ -9,7 +9,7 @@ using UnityEngine.UI;
 public class LoadingScene : MonoBehaviour
 {
     public Image  LoadingBar;
-    float LoadingTime;
+    float LoadingSpeed;
     bool barFilled;
 
     public Text percentageText;
@@ -17,7 +17,7 @@ public class LoadingScene : MonoBehaviour
 
    
     //variables for video ads
-    bool interstitialLoaded;
+    bool interstitialShown;
     /// <summary>
     /// Static so the target survives the load of the loading scene itself.
     /// </summary>
@@ -31,10 +31,10 @@ public class LoadingScene : MonoBehaviour
     {
         LoadingBar.fillAmount = 0f;
         // Fill rate per second, so the bar takes about 1 / 0.6 ≈ 1.7 seconds to reach 100%.
-        LoadingTime = 0.6f;
+        LoadingSpeed = 0.6f;
         barFilled = false;
 
-        interstitialLoaded = false;
+        interstitialShown = false;
         myTrailRenderer.sortingOrder = 4;
     }
 
@@ -44,11 +44,11 @@ public class LoadingScene : MonoBehaviour
         //filling the loading bar and increasing the text percentage
         if (LoadingBar.fillAmount < 1)
         {
-            LoadingBar.fillAmount += LoadingTime * Time.deltaTime;
+            LoadingBar.fillAmount += LoadingSpeed * Time.deltaTime;
 
             //easy, shows the ads at about 20%, that mean the user should see the ads before arriving in the arrance scene
 
-            if( ( (LoadingBar.fillAmount * 100) >= 20 ) && (interstitialLoaded == false)  && showVideoAd == true )
+            if( ( (LoadingBar.fillAmount * 100) >= 20 ) && (interstitialShown == false)  && showVideoAd == true )
             {
                 // Cleared immediately so later loads show no ad unless a caller sets it again.
                 showVideoAd = false;
@@ -58,7 +58,7 @@ public class LoadingScene : MonoBehaviour
                 {
                     Debug.Log(".....................UNITY Interstitial Showed.....................");
 
-                    interstitialLoaded = true; //to prevent other calling of the ads
+                    interstitialShown = true; //to prevent other calling of the ads
 
                     TsAdsManager.ShowUnityAd();
                 }
@@ -67,7 +67,7 @@ public class LoadingScene : MonoBehaviour
                 {
                     Debug.Log(".....................Chartboost Interstitial Showed.....................");
 
-                    interstitialLoaded = true;
+                    interstitialShown = true;
 
                     TsAdsManager.ShowChartboost();
                 }
@@ -75,7 +75,7 @@ public class LoadingScene : MonoBehaviour
                 {
                     Debug.Log(".....................Admob Interstitial Showed.....................");
 
-                    interstitialLoaded = true;
+                    interstitialShown = true;
 
                     TsAdsManager.ShowAdmobInterstitial();
                 }
