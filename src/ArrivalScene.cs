@@ -272,11 +272,11 @@ public class ArrivalScene : MonoBehaviour
 		currentLocationNumber = Random.Range (0, arrayOfLocationButtons.Count);
 		arrayOfLocationButtons [currentLocationNumber].DOColor (Color.grey, 0.5f).SetLoops(-1);
 	}
-	public void GoToCountryAt(int x)
+	public void GoToCountryAt(int locationNumber)
 	{
 		// Only the flashing button counts, and only while the gate is open. Wrong taps are
 		// ignored.
-		if (stop && currentLocationNumber == x) {
+		if (stop && currentLocationNumber == locationNumber) {
 			stop = false;
 			arrayOfLocationButtons [currentLocationNumber].DOPause ();
 			arrayOfLocationButtons [currentLocationNumber].color = Color.white;

@@ -734,16 +734,16 @@ public class CheckInScene : MonoBehaviour
     }
 
     //When a key is pressed
-    public void EnterCharacter(string x)
+    public void EnterCharacter(string character)
     {
         if (!stopKeyBoardTyping)
         {
             if (currentDigitToProcess < currentProcessingText.Length)
             {
-                // Each key is checked against the next expected character, lowercased, so x is
-                // expected to arrive in lowercase. A wrong key adds nothing and only flashes an
+                // Each key is checked against the next expected character, lowercased, so character
+                // is expected to arrive in lowercase. A wrong key adds nothing and only flashes an
                 // error.
-                if (currentProcessingText[currentDigitToProcess].ToString().ToLower() == x)
+                if (currentProcessingText[currentDigitToProcess].ToString().ToLower() == character)
                 {
 
                     string previousToCheck = userTypingTextArea.text;
@@ -752,9 +752,9 @@ public class CheckInScene : MonoBehaviour
                     // capitalised names. Digits are unaffected.
                     if (previousToCheck == string.Empty || previousToCheck[previousToCheck.Length - 1] == ' ')
                     {
-                        x = x.ToUpper();
+                        character = character.ToUpper();
                     }
-                    userTypingTextArea.text += x;
+                    userTypingTextArea.text += character;
                     currentDigitToProcess++;
                 }
                 else

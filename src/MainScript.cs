@@ -189,16 +189,16 @@ public class MainScript : MonoBehaviour
 
     #region Custom Methods
     /// <summary>
-    /// x is the muted marker child; its current visibility means muted, so a click switches music
-    /// back on and the reverse.
+    /// mutedMarker is the muted marker child; its current visibility means muted, so a click
+    /// switches music back on and the reverse.
     /// </summary>
-    public void MusicButtonFunction(GameObject x)
+    public void MusicButtonFunction(GameObject mutedMarker)
     {
 
-        if (x.activeSelf)
+        if (mutedMarker.activeSelf)
         {
             AudioListener.volume = 1;
-            x.SetActive(false);
+            mutedMarker.SetActive(false);
 
             PlayerPrefs.SetInt("MusicStatus", 1);
 
@@ -206,15 +206,15 @@ public class MainScript : MonoBehaviour
         else
         {
             AudioListener.volume = 0;
-            x.SetActive(true);
+            mutedMarker.SetActive(true);
 
             PlayerPrefs.SetInt("MusicStatus", 0);
 
         }
     }
-    public void PauseButtonFunction(GameObject x)
+    public void PauseButtonFunction(GameObject pauseButton)
     {
-        x.SetActive(false);
+        pauseButton.SetActive(false);
         pausePage.SetActive(true);
         // Pausing uses timeScale 0, so every scene change below resets it to 1 to avoid loading a
         // frozen scene.
@@ -228,18 +228,18 @@ public class MainScript : MonoBehaviour
     }
 
     //to animate the setting button
-    public void SettingButtonFunction(GameObject x)
+    public void SettingButtonFunction(GameObject settingButton)
     {
         // The Image's enabled flag doubles as the on or off state of the settings menu.
-        if (x.GetComponent<Image>().enabled == false)
+        if (settingButton.GetComponent<Image>().enabled == false)
         {
-            x.GetComponent<Animator>().Play("SettingButtonOnAnimation");
-            x.GetComponent<Image>().enabled = true;
+            settingButton.GetComponent<Animator>().Play("SettingButtonOnAnimation");
+            settingButton.GetComponent<Image>().enabled = true;
         }
         else
         {
-            x.GetComponent<Animator>().Play("SettingButtonOffAnimation");
-            x.GetComponent<Image>().enabled = false;
+            settingButton.GetComponent<Animator>().Play("SettingButtonOffAnimation");
+            settingButton.GetComponent<Image>().enabled = false;
 
 
         }
@@ -281,11 +281,11 @@ public class MainScript : MonoBehaviour
         coinsCounterText.text = PlayerPrefs.GetInt("Coins") + ""; //to update the coin count text after the shopping is done
     }
 
-    public void ResumeButtonFunction(GameObject x)
+    public void ResumeButtonFunction(GameObject pauseButton)
     {
         Time.timeScale = 1f;
         pausePage.SetActive(false);
-        x.SetActive(true);
+        pauseButton.SetActive(true);
 
     }
 
