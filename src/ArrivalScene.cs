@@ -109,7 +109,7 @@ public class ArrivalScene : MonoBehaviour
 
 					indicator.SetActive (true);
 					indicator.transform.position = new Vector3 (-0.11f, -0.175f, 0);
-					indicator.transform.rotation = Quaternion.Euler(new Vector3( 0,0, 0));
+					indicator.transform.rotation = Quaternion.identity;
 					indicator.transform.localScale = new Vector3 (0.5f, 0.5f, 0.5f);
 					indicator.transform.DOMove (new Vector3 (-0.217f, -0.061f, 0), .5f).SetLoops(-1);
 				}

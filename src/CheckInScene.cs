@@ -338,7 +338,7 @@ public class CheckInScene : MonoBehaviour
                     indicator.SetActive(true);
                     indicator.transform.position = new Vector3(9.461f, 1.067f, 0);
                     indicator.transform.rotation = Quaternion.Euler(new Vector3(0, 0, 130));
-                    indicator.transform.DOMove(new Vector3(9.461f, 01.32f, 0), 0.5f).SetLoops(-1);
+                    indicator.transform.DOMove(new Vector3(9.461f, 1.32f, 0), 0.5f).SetLoops(-1);
 
                 }
             }
@@ -424,7 +424,7 @@ public class CheckInScene : MonoBehaviour
                     temp.transform.parent = dustBin.transform;
                     temp.transform.DOScale(0, 1f);
                     temp.transform.DORotate(new Vector3(0, 0, 360), 1f, RotateMode.FastBeyond360);
-                    temp.transform.DOLocalJump(new Vector3(0, 0, 0), 1f, 1, 1f).OnComplete(() =>
+                    temp.transform.DOLocalJump(Vector3.zero, 1f, 1, 1f).OnComplete(() =>
                     {
                         //Remove Current Tool
                         currentToolToDragFromBag = null;
