@@ -127,7 +127,7 @@ public static class Scenes
     {
         Camera(-1.71f, 0, 3.2f);
         Fader();
-        SoundManager sounds = Sounds();
+        Sounds();
         Transform canvas = Obj("Canvas").transform;
         ArrivalScene arrival = Obj("ArrivalScene").AddComponent<ArrivalScene>();
 
@@ -362,7 +362,7 @@ public static class Scenes
         }
     }
 
-    static SoundManager Sounds()
+    static void Sounds()
     {
         SoundManager sounds = Obj("SoundManager").AddComponent<SoundManager>();
         sounds.effectSource = sounds.gameObject.AddComponent<AudioSource>();
@@ -370,7 +370,6 @@ public static class Scenes
         sounds.buttonClick = Clip("ButtonClick");
         sounds.hitPSEffect = Clip("Hit");
         sounds.arrayOfCheerUps = new[] { Clip("Great"), Clip("WellDone"), Clip("Super") };
-        return sounds;
     }
 
     static void Fader() => Obj("ScreenFader").AddComponent<ScreenFader>().FadingTexture = blank;

@@ -184,11 +184,7 @@ namespace DG.Tweening
             }, f => t.rotation = Quaternion.Euler(Lerp(from, to, f)));
         }
 
-        static float Shorter(float d)
-        {
-            d = ((d % 360) + 540) % 360 - 180;
-            return d;
-        }
+        static float Shorter(float d) => ((d % 360) + 540) % 360 - 180;
 
         public static Tween DOJump(this Transform t, Vector3 end, float power, int jumps, float duration)
         {
